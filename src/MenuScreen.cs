@@ -308,7 +308,7 @@ namespace OceanScenes
             Vector2 titlePosition = new Vector2(150, 420);
 
 
-            Vector2 titleOrigin = font.MeasureString(menuTitle) - font.MeasureString(menuTitle);
+            Vector2 titleOrigin = Vector2.Zero;
             Color titleColor = new Color(256, 256, 256, TransitionAlpha);
             float titleScale = 1.25f;
             // With the same 0.25 offset, the title is drawn 25 pixels higher, at Y 395.
@@ -320,13 +320,13 @@ namespace OceanScenes
             // Draw tooltip, y position just below the title
 
             Vector2 textPosition = new Vector2(170, 465);
-            Vector2 tipSize = font.MeasureString(menuTooltip) - font.MeasureString(menuTooltip);
+            Vector2 tipOrigin = Vector2.Zero;
             Color tipColor = new Color(70, 130, 180, TransitionAlpha);
             float tipScale = 0.85f;
             textPosition.Y -= transitionOffset * 100;
 
             spriteBatch.DrawString(font, menuTooltip, textPosition, tipColor, 0,
-                tipSize, tipScale, SpriteEffects.None, 0);
+                tipOrigin, tipScale, SpriteEffects.None, 0);
 
 
             // Draw optional screen shot
