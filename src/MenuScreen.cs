@@ -309,7 +309,7 @@ namespace OceanScenes
 
 
             Vector2 titleOrigin = Vector2.Zero;
-            Color titleColor = new Color(256, 256, 256, TransitionAlpha);
+            Color titleColor = new Color(255, 255, 255, TransitionAlpha);
             float titleScale = 1.25f;
             // With the same 0.25 offset, the title is drawn 25 pixels higher, at Y 395.
             titlePosition.Y -= transitionOffset * 100;
