@@ -23,7 +23,7 @@ namespace OceanScenes
             // As a popup, the gameplay screen stays underneath and keeps drawing.
             IsPopup = true;
 
-            MenuEntry pauseMenuEntry = new MenuEntry("Resume");
+            MenuEntry resumeGameMenuEntry = new MenuEntry("Resume");
             // This entry is built every time but only added to the menu while a purchase is
             // possible.
             MenuEntry unlockGameMenuEntry = new MenuEntry("Unlock Full Version (Time limit and Unlock button will be removed)");
@@ -32,14 +32,14 @@ namespace OceanScenes
             MenuEntry quitGameMenuEntry = new MenuEntry("Exit to Menu");
 
 
-            pauseMenuEntry.Selected += OnCancel;
+            resumeGameMenuEntry.Selected += OnCancel;
             // Handlers run in the order they were added: the marketplace is opened first, then the
             // popup closes.
             unlockGameMenuEntry.Selected += UnlockGameMenuEntrySelected;
             unlockGameMenuEntry.Selected += OnCancel;
             quitGameMenuEntry.Selected += QuitGameMenuEntrySelected;
 
-            MenuEntries.Add(pauseMenuEntry);
+            MenuEntries.Add(resumeGameMenuEntry);
             
             // Checked once, when the menu is built. The menu does not change if trial status
             // changes while it is open.
