@@ -18,6 +18,10 @@ namespace OceanScenes
         
         #region Fields
 
+        string text;
+
+        float selectionFade;
+
         #endregion
 
         #region Properties
@@ -92,9 +96,6 @@ namespace OceanScenes
                 selectionFade = Math.Max(selectionFade - fadeSpeed, 0);
         }
 
-        string text;
-
-        float selectionFade;
 
         /// <summary>
         /// Draws the menu entry. This can be overridden to customize the appearance.
