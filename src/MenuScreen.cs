@@ -359,12 +359,12 @@ namespace OceanScenes
                         }
                         else if (OptionsMenuScreen.currentScene == 4)
                         {
-                           spriteBatch.Draw(ssHauntingCliffs.sprite, ssOcean.position, null, Color.White,
+                           spriteBatch.Draw(ssHauntingCliffs.sprite, ssHauntingCliffs.position, null, Color.White,
                     ssHauntingCliffs.rotation, ssHauntingCliffs.center, 1.0f, SpriteEffects.None, 0f);
                         }
                         else if (OptionsMenuScreen.currentScene == 5)
                         {
-                            spriteBatch.Draw(ssSunsetOcean.sprite, ssOcean.position, null, Color.White,
+                            spriteBatch.Draw(ssSunsetOcean.sprite, ssSunsetOcean.position, null, Color.White,
                     ssSunsetOcean.rotation, ssSunsetOcean.center, 1.0f, SpriteEffects.None, 0f);
                          }
                    
