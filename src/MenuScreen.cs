@@ -210,7 +210,7 @@ namespace OceanScenes
         /// </summary>
         protected virtual void OnSelectEntry(int entryIndex, PlayerIndex playerIndex)
         {
-            menuEntries[selectedEntry].OnSelectEntry(playerIndex); 
+            menuEntries[entryIndex].OnSelectEntry(playerIndex); 
         }
 
 
